@@ -233,6 +233,7 @@ namespace BulkUploader
             this.fpBulkUpload.TextTipPolicy = FarPoint.Win.Spread.TextTipPolicy.Fixed;
             this.fpBulkUpload.VerticalScrollBarPolicy = FarPoint.Win.Spread.ScrollBarPolicy.AsNeeded;
             this.fpBulkUpload.TextTipFetch += new FarPoint.Win.Spread.TextTipFetchEventHandler(this.fpBulkUpload_TextTipFetch);
+            this.fpBulkUpload.Change += new FarPoint.Win.Spread.ChangeEventHandler(this.fpBulkUpload_Change);
             // 
             // fpBulkUpload_Sheet1
             // 
