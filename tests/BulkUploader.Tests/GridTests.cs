@@ -8,11 +8,6 @@ namespace BulkUploader.Tests
 {
     public class GridTests
     {
-        private static int RowOf(TestForm form, string fileName)
-        {
-            return Enumerable.Range(0, 500).Single(row => Equals(form.Sheet.GetValue(row, 3), fileName));
-        }
-
         [Fact]
         public void ListAllFiles_ListsTheFilesOfUploadExtensionsOneRowEach()
         {
@@ -28,12 +23,12 @@ namespace BulkUploader.Tests
                 form.List(source);
 
                 Assert.Null(form.Sheet.GetValue(3, 3));
-                int small = RowOf(form, "small.txt");
+                int small = form.RowOf("small.txt");
                 Assert.Equal(new object[] { source, "small.txt", "--Select--", "--Select--", "small", "Replace", "1.00" },
                     new[] { 2, 3, 4, 5, 6, 7, 9 }.Select(c => form.Sheet.GetValue(small, c)));
                 Assert.IsType<ComboBoxCellType>(form.Sheet.Cells[small, 4].CellType);
-                Assert.Equal("3.00", form.Sheet.GetValue(RowOf(form, "large.pdf"), 9));
-                Assert.Equal(new string('n', 40), form.Sheet.GetValue(RowOf(form, longName + ".pdf"), 6));
+                Assert.Equal("3.00", form.Sheet.GetValue(form.RowOf("large.pdf"), 9));
+                Assert.Equal(new string('n', 40), form.Sheet.GetValue(form.RowOf(longName + ".pdf"), 6));
                 Assert.Empty(Harness.Messages);
             });
         }

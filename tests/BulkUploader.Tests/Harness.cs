@@ -50,6 +50,11 @@ namespace BulkUploader.Tests
             Grid.EndEdit();
         }
 
+        public int RowOf(string fileName)
+        {
+            return Enumerable.Range(0, Sheet.RowCount).Single(row => Equals(Sheet.GetValue(row, 3), fileName));
+        }
+
         public void List(string sourceFolder)
         {
             Find<TextBox>("txtBxSrcPath").Text = sourceFolder;

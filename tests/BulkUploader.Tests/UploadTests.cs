@@ -10,11 +10,6 @@ namespace BulkUploader.Tests
     {
         private const string Uploaded = "File uploaded successfully.";
 
-        private static int RowOf(TestForm form, string fileName)
-        {
-            return Enumerable.Range(0, 500).Single(row => Equals(form.Sheet.GetValue(row, 3), fileName));
-        }
-
         /// <summary>
         /// Lists the folder's files for Purchase Order with an archive folder and uploads them.
         /// </summary>
@@ -40,7 +35,7 @@ namespace BulkUploader.Tests
                 UploadForPurchaseOrder(form, source, archive);
 
                 Assert.Equal(new[] { "2 file(s) are uploaded. Please refer 'Message Center' for further details." }, Harness.Messages);
-                Assert.Equal(new object[] { Uploaded, Uploaded }, names.Select(name => form.Sheet.GetValue(RowOf(form, name), 10)));
+                Assert.Equal(new object[] { Uploaded, Uploaded }, names.Select(name => form.Sheet.GetValue(form.RowOf(name), 10)));
             });
             for (int i = 0; i < names.Length; i++)
             {
@@ -73,7 +68,7 @@ namespace BulkUploader.Tests
                     UploadForPurchaseOrder(form, source, Harness.NewFolder());
 
                     Assert.Equal(new[] { "2 file(s) are uploaded. Please refer 'Message Center' for further details." }, Harness.Messages);
-                    Assert.Equal(new object[] { Uploaded, Uploaded }, names.Select(name => form.Sheet.GetValue(RowOf(form, name), 10)));
+                    Assert.Equal(new object[] { Uploaded, Uploaded }, names.Select(name => form.Sheet.GetValue(form.RowOf(name), 10)));
                 });
             }
             Assert.Equal(contents[0], File.ReadAllBytes(Path.Combine(ftpFolder, names[0])));
@@ -95,8 +90,8 @@ namespace BulkUploader.Tests
                 Assert.Equal(new[] { "Unable to process.Please enter a record in the multiline for processing." }, Harness.Messages);
 
                 form.List(source);
-                int tooLarge = RowOf(form, "ED-1.pdf");
-                int wrongType = RowOf(form, "GR-1.pdf");
+                int tooLarge = form.RowOf("ED-1.pdf");
+                int wrongType = form.RowOf("GR-1.pdf");
                 form.Sheet.SetValue(tooLarge, 4, "Engineering Document");
                 form.Sheet.SetValue(tooLarge, 5, "Eng. Doc #");
                 form.Sheet.SetValue(wrongType, 4, "Goods Receipt");
