@@ -18,31 +18,36 @@ namespace BulkUploader
                     password = "CHANGEME";
                 }
                 byte[] key = UE.GetBytes(password);
+                // AES takes a 16 or 32 byte key and a 16 byte IV: other password lengths are padded or cut to fit.
+                Array.Resize(ref key, key.Length <= 16 ? 16 : 32);
+                byte[] iv = new byte[16];
+                Array.Copy(key, iv, iv.Length);
 
                 string cryptFile = outputFile;
                 if (File.Exists(cryptFile))
                 {
                     File.Delete(cryptFile);
                 }
-                FileStream fsCrypt = new FileStream(cryptFile, FileMode.Create);
-
-                RijndaelManaged RMCrypto = new RijndaelManaged();
-
-                CryptoStream cs = new CryptoStream(fsCrypt,
-                    RMCrypto.CreateEncryptor(key, key),
-                    CryptoStreamMode.Write);
-
-                FileStream fsIn = new FileStream(inputFile, FileMode.Open);
-
-                int data;
-                while ((data = fsIn.ReadByte()) != -1)
+                using (FileStream fsCrypt = new FileStream(cryptFile, FileMode.Create))
                 {
-                    cs.WriteByte((byte)data);
-                }
+                    RijndaelManaged RMCrypto = new RijndaelManaged();
 
-                fsIn.Close();
-                cs.Close();
-                fsCrypt.Close();
+                    using (CryptoStream cs = new CryptoStream(fsCrypt,
+                        RMCrypto.CreateEncryptor(key, iv),
+                        CryptoStreamMode.Write))
+                    using (FileStream fsIn = new FileStream(inputFile, FileMode.Open))
+                    {
+                        int data;
+                        while ((data = fsIn.ReadByte()) != -1)
+                        {
+                            cs.WriteByte((byte)data);
+                        }
+
+                        fsIn.Close();
+                        cs.Close();
+                        fsCrypt.Close();
+                    }
+                }
                 if (File.Exists(inputFile))
                 {
                     File.Delete(inputFile);
@@ -69,20 +74,24 @@ namespace BulkUploader
                     password = "CHANGEME";
                 }
                 byte[] key = UE.GetBytes(password);
+                Array.Resize(ref key, key.Length <= 16 ? 16 : 32);
+                byte[] iv = new byte[16];
+                Array.Copy(key, iv, iv.Length);
 
-                FileStream fsCrypt = new FileStream(inputFile, FileMode.Open);
+                using (FileStream fsCrypt = new FileStream(inputFile, FileMode.Open))
+                {
+                    RijndaelManaged RMCrypto = new RijndaelManaged();
 
-                RijndaelManaged RMCrypto = new RijndaelManaged();
-
-                CryptoStream cs = new CryptoStream(fsCrypt,
-                    RMCrypto.CreateDecryptor(key, key),
-                    CryptoStreamMode.Read);
-
-                StreamReader reader1 = new StreamReader(cs);
-
-               result = reader1.ReadToEnd();
-                cs.Close();
-                fsCrypt.Close();
+                    using (CryptoStream cs = new CryptoStream(fsCrypt,
+                        RMCrypto.CreateDecryptor(key, iv),
+                        CryptoStreamMode.Read))
+                    using (StreamReader reader1 = new StreamReader(cs))
+                    {
+                        result = reader1.ReadToEnd();
+                        cs.Close();
+                        fsCrypt.Close();
+                    }
+                }
                
             }
             catch (Exception ex)

@@ -40,6 +40,10 @@ namespace BulkUploader.Tests
             Assert.DoesNotContain("BpcName", File.ReadAllText(encrypted));
             Assert.Equal(parameters, EncryptDecrypt.DecryptFile(encrypted, ""));
             Assert.Equal("File does not exists!", Assert.Throws<Exception>(() => EncryptDecrypt.DecryptFile(plain, "")).Message);
+
+            File.WriteAllText(plain, parameters);
+            EncryptDecrypt.EncryptFile(plain, "0123456789", encrypted);
+            Assert.Equal(parameters, EncryptDecrypt.DecryptFile(encrypted, "0123456789"));
         }
     }
 }
