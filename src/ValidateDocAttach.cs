@@ -95,7 +95,7 @@ namespace BulkUploader
                         _ErrorMessage = "Unable to process. Please select valid 'Ref Doc. Type' for the selected 'Business Component Name'.";
                         return false;
                     }
-                    if (RefType == "engineering service request #" && BG != "engineering  service request")
+                    if (RefType == "engineering service request #" && BG != "engineering service request")
                     {
                         _ErrorMessage = "Unable to process. Please select valid 'Ref Doc. Type' for the selected 'Business Component Name'.";
                         return false;
@@ -295,10 +295,10 @@ namespace BulkUploader
                     {
                         if (array[3] == "flight log")
                         {
-                            if (BusCompName != "aircraft maintenance exe. ref." || array[0] != OU || array[1] != Refdoctype || array[2] != RefdocNo)
+                            if (BG != "aircraft maintenance exe. ref." || array[0] != OU || array[1] != Refdoctype || array[2] != RefdocNo)
                             {
                                 _ErrorMessage = "Unable to process. Modification of values is disallowed.";
-                                return true;
+                                return false;
                             }
                         }
                         else

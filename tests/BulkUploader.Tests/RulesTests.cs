@@ -14,11 +14,14 @@ namespace BulkUploader.Tests
         [InlineData("Goods Receipt", "2", "Part # / Serial # Change #", "S-1", "Unable to process. Please select valid 'Ref Doc. Type' for the selected 'Business Component Name'.")]
         [InlineData("Goods Receipt", "2", "Repair Receipt", "R-1", null)]
         [InlineData("--Select--", "2", "Eng. Doc #", "E-1", null)]
-        public void ValidateBasdocattach_AcceptsOnlyAComponentWithOneOfItsRefDocTypes(string component, string ou, string refDocType, string refDocNo, string error)
+        [InlineData("Engineering Service Request", "2", "Engineering Service Request #", "ESR-1", null)]
+        [InlineData("Aircraft Maintenance Exe. Ref.", "2", "Aircraft Maintenance Exe. Ref. #", "AM-1", null, "7", "2;Aircraft Maintenance Exe. Ref. #;AM-1;flight log")]
+        [InlineData("Aircraft Maintenance Exe. Ref.", "2", "Aircraft Maintenance Exe. Ref. #", "AM-2", "Unable to process. Modification of values is disallowed.", "7", "2;Aircraft Maintenance Exe. Ref. #;AM-1;flight log")]
+        public void ValidateBasdocattach_AcceptsOnlyAComponentWithOneOfItsRefDocTypes(string component, string ou, string refDocType, string refDocNo, string error, string uniqId = "", string keycodeParam = "")
         {
             ValidateDocAttach validate = new ValidateDocAttach();
 
-            bool valid = validate.ValidateBasdocattach(component, ou, refDocType, refDocNo, "", "Replace", "", "");
+            bool valid = validate.ValidateBasdocattach(component, ou, refDocType, refDocNo, "", "Replace", uniqId, keycodeParam);
 
             Assert.Equal(error == null, valid);
             Assert.Equal(error, validate.ErrorMessage);
