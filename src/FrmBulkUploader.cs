@@ -266,7 +266,7 @@ namespace BulkUploader
                     int intSrlNo = lstUploadFile.Count();
                     foreach (FileInfo item in fInfo)
                     {
-                        if (intSrlNo < 500)
+                        if (intSrlNo < 500 && !lstUploadFile.Any(f => f.SourcePath == item.DirectoryName && f.SourceFileName == item.Name))
                         {
                             UploadFileDetails objUploadFileDetails = new UploadFileDetails();
                             objUploadFileDetails.SourcePath = item.DirectoryName;
@@ -468,6 +468,8 @@ namespace BulkUploader
                     bMoveToArchpath = true;
                 }
 
+                if (uploadService != null)
+                    uploadService.Abort();
                 uploadService = null;
                 uploadService = new BulkUploadServiceClient();
                 sbWriteLog = new StringBuilder();
@@ -583,7 +585,7 @@ namespace BulkUploader
                                             if (path.Trim().Length > 0)
                                             {
                                                 path = path.Trim();
-                                                if (path.IndexOf('\\') != 0 || path.IndexOf('/') != 0)
+                                                if (path.IndexOf('\\') != 0 && path.IndexOf('/') != 0)
                                                 {
                                                     path = @"\" + path;
                                                 }
@@ -641,7 +643,7 @@ namespace BulkUploader
                                             docAttachSaveDetails.ActionFileExists = ExtensionClass.GetActionCode(lstFileAttribute, objUploadFileDetails.ActionFileExists);
                                             docAttachSaveDetails.BpcCode = ExtensionClass.GetBpcCode(lstBusComp, objUploadFileDetails.BCName);
                                             docAttachSaveDetails.CreatedTime = objUploadFileDetails.CreatedTime;
-                                            docAttachSaveDetails.SourcePath = txtBxSrcPath.Text.Trim();
+                                            docAttachSaveDetails.SourcePath = objUploadFileDetails.SourcePath;
                                             docAttachSaveDetails.DestinFilePath = objUploadFileDetails.FinalDestPath_SaveFromat;
                                             docAttachSaveDetails.FileName = objUploadFileDetails.SourceFileName;
                                             docAttachSaveDetails.FileSize = objUploadFileDetails.FileSize;
@@ -1126,7 +1128,7 @@ namespace BulkUploader
                             if (rfTypeItem.sRDTCode.ToLower() == refDocTypeItem.Value.ToLower())
                             {
                                 lstRefDocTypeForBpc.Add(rfTypeItem.sRDTNo);
-                                if (refDocTypeItem.Attributes("Default").Count() == 1)
+                                if (refDocTypeItem.Attributes("Default").Count() == 1 && (strDefaultDocType == "" || strDefaultDocType == "--Select--"))
                                     strDefaultDocType = refDocTypeItem.Attribute("Default").Value == "Y" ? rfTypeItem.sRDTNo : "--Select--";
                                 break;
                             }
@@ -1154,14 +1156,14 @@ namespace BulkUploader
                         ftpClient.CreateDirectory(strFTPFolder);
                     }
 
-                    if (ftpClient.FileExists(Path.Combine(strFTPFolder, FileName)))
+                    if (ftpClient.FileExists(strFTPFolder.TrimEnd('/') + "/" + FileName))
                     {
-                        ftpClient.DeleteFile(Path.Combine(strFTPFolder, FileName));
+                        ftpClient.DeleteFile(strFTPFolder.TrimEnd('/') + "/" + FileName);
                     }
 
                     sbWriteLog.AppendLine("* FTP File Upload Start - " + DateTime.Now.ToString());
                     
-                    using (Stream strm = ftpClient.OpenWrite(Path.Combine(strFTPFolder, FileName)))
+                    using (Stream strm = ftpClient.OpenWrite(strFTPFolder.TrimEnd('/') + "/" + FileName))
                     {
                         byte[] buffer = new byte[8192];
                         int read;

@@ -11,7 +11,7 @@ mkdir -p "$run/ftp"
 service=stubs/BulkUploadService/bin/Debug/net10.0/BulkUploadService.dll
 dotnet "$service" --urls http://localhost:8733 --Root "$run/service" > "$run/service.log" 2>&1 &
 pids=$!
-dotnet "$service" --urls http://localhost:8734 --Root "$run/ftpservice" --TransferMode FTP > "$run/ftpservice.log" 2>&1 &
+dotnet "$service" --urls http://localhost:8734 --Root "$run/ftpservice" --TransferMode FTP --BusinessComponents:0:Folder /DocAttach/PurchaseOrder > "$run/ftpservice.log" 2>&1 &
 pids="$pids $!"
 /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 21 -w -u bulkftp -P bulkftp -d "$run/ftp" > "$run/ftp.log" 2>&1 &
 pids="$pids $!"

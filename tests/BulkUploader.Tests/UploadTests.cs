@@ -73,7 +73,8 @@ namespace BulkUploader.Tests
             }
             Assert.Equal(contents[0], File.ReadAllBytes(Path.Combine(ftpFolder, names[0])));
             Assert.Equal(contents[1], File.ReadAllBytes(Path.Combine(ftpFolder, names[1])));
-            Assert.Equal(2, File.ReadAllLines(Path.Combine(Harness.RunFolder, "ftpservice", "DocAttach.txt")).Count(record => record.Contains("\tPO-300")));
+            // The FTP mode stand-in hands out "/DocAttach/PurchaseOrder" (tests/run.sh).
+            Assert.Equal(2, File.ReadAllLines(Path.Combine(Harness.RunFolder, "ftpservice", "DocAttach.txt")).Count(record => record.Contains("\tPO-300") && record.Contains("\t\\DocAttach\\PurchaseOrder\t")));
         }
 
         [Fact]
