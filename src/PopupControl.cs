@@ -98,8 +98,9 @@ namespace BulkUploader
                     if (Directory.Exists(txtSrcPath.Text))
                     {
                         // The trailing separator is removed before saving, so "C:\Docs\" is stored
-                        // as "C:\Docs".
-                        txtSrcPath.Text = txtSrcPath.Text.TrimEnd('\\');
+                        // as "C:\Docs"; a drive root such as "C:\" keeps it.
+                        if (!txtSrcPath.Text.EndsWith(":\\"))
+                            txtSrcPath.Text = txtSrcPath.Text.TrimEnd('\\');
                         AddUpdateAppSettings(SrcPathKey, txtSrcPath.Text);
                         // The setting is saved before the main screen is updated, so a missing
                         // parent control still leaves the new path saved.
@@ -121,7 +122,8 @@ namespace BulkUploader
                 // fails.
                 if (txtArchPath.Text.Trim() != string.Empty)
                 {
-                    txtArchPath.Text = txtArchPath.Text.TrimEnd('\\');
+                    if (!txtArchPath.Text.EndsWith(":\\"))
+                        txtArchPath.Text = txtArchPath.Text.TrimEnd('\\');
                     AddUpdateAppSettings(ArchPathKey, txtArchPath.Text);
                     this.Parent.Controls["gBoxBUFD"].Controls["txtBxArchPath"].Text = txtArchPath.Text;
                     // Unlike the source path, the archive path is saved even when the folder does
@@ -129,7 +131,6 @@ namespace BulkUploader
                     if (!Directory.Exists(txtArchPath.Text))
                     {
                         Directory.CreateDirectory(txtArchPath.Text);
-                        return;
                     }
                 }
                 else
@@ -172,7 +173,7 @@ namespace BulkUploader
                         File.Create(sPath).Close();
                     }
                 }
-                File.AppendAllText(sPath, ErrMsg);
+                File.AppendAllText(sPath, ErrMsg + Environment.NewLine);
             }
             catch (Exception eExcp)
             {

@@ -70,8 +70,6 @@ namespace BulkUploader.Tests
                 Assert.Equal(archive, Harness.ReadSetting("ArchievePath"));
                 Assert.Equal(source, form.Find<TextBox>("txtBxSrcPath").Text);
                 Assert.Equal(archive, form.Find<Label>("txtBxArchPath").Text);
-
-                ((Button)popup.Controls["btnSubmit"]).PerformClick();
                 Assert.False(popup.Visible);
                 Assert.True(form.Find<Button>("btnUpload").Enabled);
                 Assert.Empty(Harness.Messages);
