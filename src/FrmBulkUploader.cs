@@ -51,7 +51,6 @@ namespace BulkUploader
             {
                 InitializeComponent();
                 RunSingeInstance();
-                bulkUploadConfig = new BulkUploadConfig();
                 uploadService = new BulkUploadServiceClient();
                 lstUploadFile = new List<UploadFileDetails>();
                 bulkUploadConfig = uploadService.GetBulkUploadConfig();
@@ -93,11 +92,11 @@ namespace BulkUploader
                     CreateMyStatusBar();
                     
                     lstBusComp = uploadService.GetBCNames(sUser, iOuId, iLangId).ToList();
-                    lstBusCompNames = lstBusComp.AsEnumerable().Select(bc => bc.sBCName).ToList();
+                    lstBusCompNames = lstBusComp.Select(bc => bc.sBCName).ToList();
                     cmbBCN.DataSource = lstBusCompNames;
 
                     lstRefDocType = uploadService.GetRefDocTypes(sUser, iOuId, iLangId).ToList();
-                    lstRefDocTypeNo = lstRefDocType.AsEnumerable().Select(rd => rd.sRDTNo).ToList();
+                    lstRefDocTypeNo = lstRefDocType.Select(rd => rd.sRDTNo).ToList();
                     cmbRefDocType.DataSource = lstRefDocTypeNo;
 
                     string defaultBPCcode = ReadSetting(DefaultBPC);
@@ -177,8 +176,7 @@ namespace BulkUploader
             try
             {
                 NameValueCollection appSettings = ConfigurationManager.AppSettings;
-                string result = appSettings[key] ?? null;
-                return result;
+                return appSettings[key];
             }
             catch (Exception)
             {
@@ -470,7 +468,6 @@ namespace BulkUploader
 
                 if (uploadService != null)
                     uploadService.Abort();
-                uploadService = null;
                 uploadService = new BulkUploadServiceClient();
                 sbWriteLog = new StringBuilder();
                 sbWriteLog.AppendLine("Upload DateTime: " + DateTime.Now.ToString());
@@ -513,7 +510,7 @@ namespace BulkUploader
                 {
                     for (int i = 0; i < lstUploadFile.Count; i++)
                     {
-                        string strTSucceeSerialNo = ((Object)fpBulkUpload.Sheets[0].GetValue(i, 0)).ToString();
+                        string strTSucceeSerialNo = fpBulkUpload.Sheets[0].GetValue(i, 0).ToString();
                         foreach (UploadFileDetails objUploadFileDetails in lstUploadFile)
                         {
                             if (objUploadFileDetails.SrlNo.ToString() == strTSucceeSerialNo)
@@ -730,7 +727,7 @@ namespace BulkUploader
 
                     for (int i = 0; i < lstUploadFile.Count; i++)
                     {
-                        string strTSucceeSerialNo = ((Object)fpBulkUpload.Sheets[0].GetValue(i, 0)).ToString();
+                        string strTSucceeSerialNo = fpBulkUpload.Sheets[0].GetValue(i, 0).ToString();
                         foreach (UploadFileDetails objUploadFileDetails in lstUploadFile)
                         {
                             if (objUploadFileDetails.SrlNo.ToString() == strTSucceeSerialNo)
@@ -789,7 +786,6 @@ namespace BulkUploader
                 fpBulkUpload.ActiveSheet.ActiveColumnIndex = 0;
                 fpBulkUpload.ActiveSheet.ActiveRowIndex = 0;
 
-                lstUploadFile = null;
                 lstUploadFile = new List<UploadFileDetails>();
                 fnSetDefaultComboValue();
                 SpreadDefaultStyle();
@@ -904,9 +900,7 @@ namespace BulkUploader
                 fpBulkUpload.ActiveSheet.ActiveRowIndex = 0;
                 Sp_LoadCoulmn();
                 Sp_SetCellValues();
-                SheetView sp_v = new SheetView();
-                sp_v = fpBulkUpload.ActiveSheet;
-                sp_v.SetColumnAllowAutoSort(2, 9, true);
+                fpBulkUpload.ActiveSheet.SetColumnAllowAutoSort(2, 9, true);
             }
             catch (Exception ex)
             {

@@ -76,8 +76,7 @@ namespace BulkUploader
                 var appSettings = ConfigurationManager.AppSettings;
                 // Returns null when the key is absent, and also when reading fails, so callers
                 // must handle null.
-                string result = appSettings[key] ?? null;
-                return result;
+                return appSettings[key];
             }
             catch (Exception excp)
             {
