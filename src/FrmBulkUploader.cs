@@ -50,7 +50,7 @@ namespace BulkUploader
             try
             {
                 InitializeComponent();
-                RunSingeInstance();
+                RunSingleInstance();
                 uploadService = new BulkUploadServiceClient();
                 lstUploadFile = new List<UploadFileDetails>();
                 bulkUploadConfig = uploadService.GetBulkUploadConfig();
@@ -246,15 +246,15 @@ namespace BulkUploader
                                 System.IO.FileInfo fileInfo = new System.IO.FileInfo(Path.Combine(objUploadFileDetails.SourcePath, objUploadFileDetails.SourceFileName));
                                 objUploadFileDetails.CreatedTime = fileInfo.CreationTime;
                                 objUploadFileDetails.ModifiedTime = fileInfo.LastWriteTime;
-                                Int64 fileSizeInKB = fileInfo.Length;
+                                Int64 fileSizeInBytes = fileInfo.Length;
                                 double lnFileSizeConverted = 0;
-                                if (fileSizeInKB <= 1024)
+                                if (fileSizeInBytes <= 1024)
                                 {
                                     lnFileSizeConverted = 1;
                                 }
                                 else
                                 {
-                                    lnFileSizeConverted = Convert.ToDouble(Math.Round(Convert.ToDecimal(fileSizeInKB) / 1024, MidpointRounding.AwayFromZero));
+                                    lnFileSizeConverted = Convert.ToDouble(Math.Round(Convert.ToDecimal(fileSizeInBytes) / 1024, MidpointRounding.AwayFromZero));
                                 }
                                 objUploadFileDetails.FileSize = lnFileSizeConverted;
                             }
@@ -270,15 +270,15 @@ namespace BulkUploader
                             objUploadFileDetails.SourcePath = item.DirectoryName;
                             objUploadFileDetails.SourceFileName = item.Name;
                             objUploadFileDetails.SrlNo = intSrlNo = intSrlNo + 1;
-                            Int64 fileSizeInKB = item.Length;
+                            Int64 fileSizeInBytes = item.Length;
                             double lnFileSizeConverted = 0;
-                            if (fileSizeInKB <= 1024)
+                            if (fileSizeInBytes <= 1024)
                             {
                                 lnFileSizeConverted = 1;
                             }
                             else
                             {
-                                lnFileSizeConverted = Convert.ToDouble(Math.Round(Convert.ToDecimal(fileSizeInKB) / 1024, MidpointRounding.AwayFromZero));
+                                lnFileSizeConverted = Convert.ToDouble(Math.Round(Convert.ToDecimal(fileSizeInBytes) / 1024, MidpointRounding.AwayFromZero));
                             }
                             objUploadFileDetails.FileSize = lnFileSizeConverted;
                             objUploadFileDetails.BCName = cmbBCN.Text;
@@ -510,10 +510,10 @@ namespace BulkUploader
                 {
                     for (int i = 0; i < lstUploadFile.Count; i++)
                     {
-                        string strTSucceeSerialNo = fpBulkUpload.Sheets[0].GetValue(i, 0).ToString();
+                        string strSerialNo = fpBulkUpload.Sheets[0].GetValue(i, 0).ToString();
                         foreach (UploadFileDetails objUploadFileDetails in lstUploadFile)
                         {
-                            if (objUploadFileDetails.SrlNo.ToString() == strTSucceeSerialNo)
+                            if (objUploadFileDetails.SrlNo.ToString() == strSerialNo)
                             {
                                 objUploadFileDetails.IsSelected = Convert.ToBoolean(fpBulkUpload.Sheets[0].GetValue(i, 1));
                                 objUploadFileDetails.SourcePath = fpBulkUpload.Sheets[0].GetValue(i, 2) != null ? fpBulkUpload.Sheets[0].GetValue(i, 2).ToString() : "";
@@ -535,15 +535,15 @@ namespace BulkUploader
                                     System.IO.FileInfo fileInfo = new System.IO.FileInfo(Path.Combine(objUploadFileDetails.SourcePath, objUploadFileDetails.SourceFileName));
                                     objUploadFileDetails.CreatedTime = fileInfo.CreationTime;
                                     objUploadFileDetails.ModifiedTime = fileInfo.LastWriteTime;
-                                    Int64 fileSizeInKB = fileInfo.Length;
+                                    Int64 fileSizeInBytes = fileInfo.Length;
                                     double lnFileSizeConverted = 0;
-                                    if (fileSizeInKB <= 1024)
+                                    if (fileSizeInBytes <= 1024)
                                     {
                                         lnFileSizeConverted = 1;
                                     }
                                     else
                                     {
-                                        lnFileSizeConverted = Convert.ToDouble(Math.Round(Convert.ToDecimal(fileSizeInKB) / 1024, MidpointRounding.AwayFromZero));
+                                        lnFileSizeConverted = Convert.ToDouble(Math.Round(Convert.ToDecimal(fileSizeInBytes) / 1024, MidpointRounding.AwayFromZero));
                                     }
 
                                     objUploadFileDetails.FileSize = lnFileSizeConverted;
@@ -588,7 +588,7 @@ namespace BulkUploader
                                                 }
                                             }
                                             path = path.Replace('/', '\\');
-                                            objUploadFileDetails.FinalDestPath_SaveFromat = path;
+                                            objUploadFileDetails.FinalDestPath_SaveFormat = path;
                                         }
 
                                         if (objUploadFileDetails.FileSize > Convert.ToDouble(docAttachConfig.sMsxFileSize))
@@ -604,7 +604,7 @@ namespace BulkUploader
                                             continue;
                                         }
 
-                                        bool isFileUploded = false;
+                                        bool isFileUploaded = false;
                                         string strFileTransferMode = uploadService.GetFileTransferMode();
                                         if (strFileTransferMode.Trim() != string.Empty)
                                         {
@@ -616,12 +616,12 @@ namespace BulkUploader
                                                 ftpClient.Credentials = new System.Net.NetworkCredential(ftpUserName, ftpPassword);
                                                 ftpClient.EncryptionMode = FtpEncryptionMode.None;
                                                 ftpClient.SetWorkingDirectory("/");
-                                                isFileUploded = UploadFileToFTP(ftpClient, Path.Combine(objUploadFileDetails.SourcePath, objUploadFileDetails.SourceFileName), docAttachConfig.sFinalDestPath, objUploadFileDetails.SourceFileName);
+                                                isFileUploaded = UploadFileToFTP(ftpClient, Path.Combine(objUploadFileDetails.SourcePath, objUploadFileDetails.SourceFileName), docAttachConfig.sFinalDestPath, objUploadFileDetails.SourceFileName);
 
                                             }
                                             else
                                             {
-                                                isFileUploded = UploadFileToShare(uploadService, docAttachConfig, Path.Combine(objUploadFileDetails.SourcePath, objUploadFileDetails.SourceFileName));
+                                                isFileUploaded = UploadFileToShare(uploadService, docAttachConfig, Path.Combine(objUploadFileDetails.SourcePath, objUploadFileDetails.SourceFileName));
                                             }
                                         }
                                         else
@@ -631,7 +631,7 @@ namespace BulkUploader
                                             continue;
                                         }
 
-                                        if (isFileUploded)
+                                        if (isFileUploaded)
                                         {
                                             objUploadFileDetails.IsFTPUploadSuccess = true;
                                             sbWriteLog.AppendLine("File Upload - Success.");
@@ -641,7 +641,7 @@ namespace BulkUploader
                                             docAttachSaveDetails.BpcCode = ExtensionClass.GetBpcCode(lstBusComp, objUploadFileDetails.BCName);
                                             docAttachSaveDetails.CreatedTime = objUploadFileDetails.CreatedTime;
                                             docAttachSaveDetails.SourcePath = objUploadFileDetails.SourcePath;
-                                            docAttachSaveDetails.DestinFilePath = objUploadFileDetails.FinalDestPath_SaveFromat;
+                                            docAttachSaveDetails.DestinFilePath = objUploadFileDetails.FinalDestPath_SaveFormat;
                                             docAttachSaveDetails.FileName = objUploadFileDetails.SourceFileName;
                                             docAttachSaveDetails.FileSize = objUploadFileDetails.FileSize;
                                             docAttachSaveDetails.KeyCode = objUploadFileDetails.KeyCode;
@@ -727,10 +727,10 @@ namespace BulkUploader
 
                     for (int i = 0; i < lstUploadFile.Count; i++)
                     {
-                        string strTSucceeSerialNo = fpBulkUpload.Sheets[0].GetValue(i, 0).ToString();
+                        string strSerialNo = fpBulkUpload.Sheets[0].GetValue(i, 0).ToString();
                         foreach (UploadFileDetails objUploadFileDetails in lstUploadFile)
                         {
-                            if (objUploadFileDetails.SrlNo.ToString() == strTSucceeSerialNo)
+                            if (objUploadFileDetails.SrlNo.ToString() == strSerialNo)
                             {
                                 fpBulkUpload.Sheets[0].SetValue(i, 10, objUploadFileDetails.MessageCenter);
                             }
@@ -739,10 +739,10 @@ namespace BulkUploader
                     if (iSuccessCount > 0)
                     {
                         sbWriteLog.AppendLine("Saving default settings.");
-                        BusinessComp objBSDefalutComp = lstBusComp.Where(x => x.sBCName.ToLower() == cmbBCN.Text.ToLower().Trim()).FirstOrDefault();
-                        if (objBSDefalutComp != null)
+                        BusinessComp objBSDefaultComp = lstBusComp.Where(x => x.sBCName.ToLower() == cmbBCN.Text.ToLower().Trim()).FirstOrDefault();
+                        if (objBSDefaultComp != null)
                         {
-                            popCntrl.AddUpdateAppSettings(DefaultBPC, objBSDefalutComp.sBCCode);
+                            popCntrl.AddUpdateAppSettings(DefaultBPC, objBSDefaultComp.sBCCode);
                             RefDocType objRefDocType = lstRefDocType.Where(x => x.sRDTNo.ToLower() == cmbRefDocType.Text.ToLower().Trim()).FirstOrDefault();
                             if (objRefDocType != null)
                             {
@@ -898,7 +898,7 @@ namespace BulkUploader
                 fpBulkUpload.Sheets[0].ClearRange(0, 0, 500, 11, true);
                 fpBulkUpload.ActiveSheet.ActiveColumnIndex = 0;
                 fpBulkUpload.ActiveSheet.ActiveRowIndex = 0;
-                Sp_LoadCoulmn();
+                Sp_LoadColumn();
                 Sp_SetCellValues();
                 fpBulkUpload.ActiveSheet.SetColumnAllowAutoSort(2, 9, true);
             }
@@ -926,7 +926,7 @@ namespace BulkUploader
                 throw ex;
             }
         }
-        private void Sp_LoadCoulmn()
+        private void Sp_LoadColumn()
         {
             try
             {
@@ -1187,26 +1187,26 @@ namespace BulkUploader
 
         public bool UploadFileToShare(BulkUploadServiceClient uploadService, DocAttachConfig docAttachConfig, string filePath)
         {
-            int tran = 0;
+            int chunkSize = 0;
             bool result = false;
             try
             {
                 sbWriteLog.AppendLine("* HTTP File Upload Start - " + System.DateTime.Now.ToString());
-                string id = uploadService.BeginUploadFile(out tran, filePath);
-                sbWriteLog.AppendLine("\t* Chunk Size in kb - " + tran);
-                tran = 1024 * tran;
-                byte[] buffer = new byte[tran];
+                string id = uploadService.BeginUploadFile(out chunkSize, filePath);
+                sbWriteLog.AppendLine("\t* Chunk Size in kb - " + chunkSize);
+                chunkSize = 1024 * chunkSize;
+                byte[] buffer = new byte[chunkSize];
                 FileInfo fileInfo = new FileInfo(filePath);
-                long fileSizeInKB = fileInfo.Length;
+                long fileSizeInBytes = fileInfo.Length;
                 double lnFileSizeConverted = 0;
 
-                if (fileSizeInKB <= 1024)
+                if (fileSizeInBytes <= 1024)
                 {
                     lnFileSizeConverted = 1;
                 }
                 else
                 {
-                    lnFileSizeConverted = Convert.ToDouble(Math.Round(Convert.ToDecimal(fileSizeInKB) / 1024, MidpointRounding.AwayFromZero));
+                    lnFileSizeConverted = Convert.ToDouble(Math.Round(Convert.ToDecimal(fileSizeInBytes) / 1024, MidpointRounding.AwayFromZero));
                 }
 
                 sbWriteLog.AppendLine("\t* File Size (in KB) = " + lnFileSizeConverted);
@@ -1340,7 +1340,7 @@ namespace BulkUploader
             this.Controls.Add(bar);
         }
 
-        private void RunSingeInstance()
+        private void RunSingleInstance()
         {
             // check if another process of the same .exe is already running
             var currentProcess = Process.GetCurrentProcess();

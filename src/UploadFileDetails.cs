@@ -32,7 +32,7 @@ namespace BulkUploader
         /// The destination path in the form used when saving, kept beside the path reached by the
         /// upload.
         /// </summary>
-        public string FinalDestPath_SaveFromat { get; set; }
+        public string FinalDestPath_SaveFormat { get; set; }
         public string MessageCenter { get; set; }
     }
 }

@@ -289,13 +289,13 @@ namespace BulkUploader
                         _ErrorMessage = "Unable to process. Please select valid 'Ref Doc. Type' for the selected 'Business Component Name'.";
                         return false;
                     }
-                    string[] array = Keycodeparam.Split(';');
+                    string[] KeycodeValues = Keycodeparam.Split(';');
 
                     if (UniqId.Length > 0)
                     {
-                        if (array[3] == "flight log")
+                        if (KeycodeValues[3] == "flight log")
                         {
-                            if (BG != "aircraft maintenance exe. ref." || array[0] != OU || array[1] != Refdoctype || array[2] != RefdocNo)
+                            if (BG != "aircraft maintenance exe. ref." || KeycodeValues[0] != OU || KeycodeValues[1] != Refdoctype || KeycodeValues[2] != RefdocNo)
                             {
                                 _ErrorMessage = "Unable to process. Modification of values is disallowed.";
                                 return false;
@@ -303,7 +303,7 @@ namespace BulkUploader
                         }
                         else
                         {
-                            if (array[3] != BusCompName || array[0] != OU || array[1] != Refdoctype || array[2] != RefdocNo)
+                            if (KeycodeValues[3] != BusCompName || KeycodeValues[0] != OU || KeycodeValues[1] != Refdoctype || KeycodeValues[2] != RefdocNo)
                             {
                                 _ErrorMessage = "Unable to process. Modification of values is disallowed.";
                                 return false;
