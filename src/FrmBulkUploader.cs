@@ -126,8 +126,8 @@ namespace BulkUploader
                     cmbFileExistsAction.Text = "Replace";
                     SpreadDefaultStyle();
 
-                    ConfigSrcPath = popCntrl.ReadSetting("SourcePath");
-                    ConfigArchPath = popCntrl.ReadSetting("ArchievePath");
+                    ConfigSrcPath = popCntrl.ReadSetting(PopupControl.SrcPathKey);
+                    ConfigArchPath = popCntrl.ReadSetting(PopupControl.ArchPathKey);
                     if(ConfigSrcPath != null)
                     {
                         txtBxSrcPath.Text = ConfigSrcPath;
@@ -191,7 +191,7 @@ namespace BulkUploader
             if (dr == DialogResult.OK)
             {
                 txtBxSrcPath.Text = fbdBrowsDirect.SelectedPath;
-                popCntrl.AddUpdateAppSettings("SourcePath", txtBxSrcPath.Text);
+                popCntrl.AddUpdateAppSettings(PopupControl.SrcPathKey, txtBxSrcPath.Text);
             }
         }
 
@@ -841,8 +841,8 @@ namespace BulkUploader
             {
                 popCntrl.Visible = true;
                 popCntrl.Controls["txtSrcPath"].Focus();
-                ConfigSrcPath = popCntrl.ReadSetting("SourcePath");
-                ConfigArchPath = popCntrl.ReadSetting("ArchievePath");
+                ConfigSrcPath = popCntrl.ReadSetting(PopupControl.SrcPathKey);
+                ConfigArchPath = popCntrl.ReadSetting(PopupControl.ArchPathKey);
 
                 if (ConfigSrcPath != null)
                 {
